@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+// The engine is one global state: tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the engine stand-in as the host does.</summary>
+static class Game
+{
+    public const float Frame = 1 / 60f;
+
+    public static void Load(string scene)
+    {
+        Engine.SetAxis("Vertical", 0);
+        Engine.SetAxis("Horizontal", 0);
+        Engine.SetJoysticks();
+        Engine.StartScene(scene);
+    }
+
+    public static void Run(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds / Frame); i++)
+            Engine.Step(Frame);
+    }
+
+    public static T Find<T>() => UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().FirstOrDefault();
+
+    public static int Count<T>() => UnityEngine.Object.FindObjectsOfType(typeof(T)).Length;
+
+    /// <summary>What the run printed: the analytics events and scene loads.</summary>
+    public static string Events(Action play)
+    {
+        TextWriter console = Console.Out;
+        var printed = new StringWriter();
+        Console.SetOut(printed);
+        try
+        {
+            play();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return printed.ToString();
+    }
+}
