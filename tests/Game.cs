@@ -11,8 +11,10 @@ static class Game
 {
     public const float Frame = 1 / 60f;
 
+    /// <summary>Starts a scene as the example builds it, with no input held.</summary>
     public static void Load(string scene)
     {
+        Engine.BuildScene = Scenes.Build;
         Engine.SetAxis("Vertical", 0);
         Engine.SetAxis("Horizontal", 0);
         Engine.SetJoysticks();
