@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 // The engine is one global state: tests run one at a time.
@@ -27,9 +28,28 @@ static class Game
             Engine.Step(Frame);
     }
 
+    /// <summary>Lasers arriving at the target, one a frame.</summary>
+    public static void Hit(Component target, int times = 1)
+    {
+        for (int i = 0; i < times; i++)
+        {
+            var laser = new GameObject("Laser") { tag = "Laser" };
+            laser.AddComponent<Laser>();
+            laser.AddComponent<Collider>().radius = 0.1f;
+            laser.transform.position = target.transform.position;
+            Run(Frame);
+        }
+    }
+
     public static T Find<T>() => UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().FirstOrDefault();
 
     public static int Count<T>() => UnityEngine.Object.FindObjectsOfType(typeof(T)).Length;
+
+    public static T Named<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    /// <summary>How many times the printed output holds the event.</summary>
+    public static int Times(this string printed, string name) =>
+        Regex.Matches(printed, "^" + name + @"\b", RegexOptions.Multiline).Count;
 
     /// <summary>What the run printed: the analytics events and scene loads.</summary>
     public static string Events(Action play)
