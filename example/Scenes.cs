@@ -72,6 +72,8 @@ public static class Scenes
         Zone<PlayerTrigger>("DronesTrigger", 25).OnTriggerActivated.AddListener(station.ActivateDrones);
         Zone<PlayerTrigger>("SecondPartTrigger", 40).OnTriggerActivated.AddListener(station.LogPlayerEnteredSecondPart);
         Zone<PlayerTrigger>("EscapePodRoomTrigger", 90).OnTriggerActivated.AddListener(station.LogPlayerEnteredEscapePodRoom);
+        foreach (PlayerTrigger trigger in Object.FindObjectsOfType(typeof(PlayerTrigger)))
+            trigger.ActivateOnce = true;
 
         var pod = Add<EscapePod>("EscapePod", new Vector3(0, 1, 100));
         pod.gameObject.AddComponent<Rigidbody>();

@@ -18,6 +18,6 @@ public class FadeImageIn : MonoBehaviour {
 
     public void StartFading()
     {
-        FadeImage.CrossFadeAlpha(1.0f, 3, false);
+        FadeImage.CrossFadeAlpha(1.0f, FadingTime, false);
     }
 }

@@ -30,6 +30,7 @@ public class MenuManager : MonoBehaviour {
 
         Analytics.CustomEvent("PlayerSelectedSpaceStation", new Dictionary<string, object>{});
         SceneManager.LoadSceneAsync("SpaceStation");
+        showLoadingPanel();
         isLoadingScene = true;
     }
 
@@ -40,6 +41,7 @@ public class MenuManager : MonoBehaviour {
 
         Analytics.CustomEvent("PlayerSelectedArena", new Dictionary<string, object>{});
         SceneManager.LoadSceneAsync("Arena");
+        showLoadingPanel();
         isLoadingScene = true;
     }
 
