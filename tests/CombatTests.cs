@@ -6,19 +6,12 @@ using Xunit;
 /// <summary>Jobs 1 to 10: walk, hover, shoot, be hit, enemy fire, ground enemy, drone, tripod, waves.</summary>
 public class CombatTests
 {
-    static Player station()
-    {
-        Game.Load("SpaceStation");
-        Game.Run(0.1f);
-        return Game.Find<Player>();
-    }
-
     static Vector3 flat(Vector3 v) => new Vector3(v.x, 0, v.z);
 
     [Fact]
     public void Job1_WalkMovesAlongTheBodysFacingAndPlaysFootsteps()
     {
-        Player player = station();
+        Player player = Game.Station();
         player.head.rotation = Quaternion.Euler(new Vector3(30, 90, 0));
         Vector3 start = player.transform.position;
         Engine.SetAxis("Vertical", 0.4f);
@@ -73,7 +66,7 @@ public class CombatTests
     [Fact]
     public void Job3_GunFiresOneLaserThatFliesUntilTheFirstColliderOnItsWay()
     {
-        station();
+        Game.Station();
         Game.Run(1);
         Tripod tripod = Game.Find<Tripod>();
         Engine.PressButton("Fire1");
@@ -90,7 +83,7 @@ public class CombatTests
     [Fact]
     public void Job3_GunWaitsShootingIntervalAndHoldsFireWhilePausedOrInactive()
     {
-        station();
+        Game.Station();
         Game.Run(1);
         Gun gun = Game.Find<Gun>();
         string printed = Game.Events(() =>
@@ -116,7 +109,7 @@ public class CombatTests
     [Fact]
     public void Job4_LasersHurtHealingWaitsThreeSecondsAndTheEighthKills()
     {
-        Player player = station();
+        Player player = Game.Station();
         Game.Hit(player, 2);
         Assert.Equal(0.25f, player.DamageTaken);
         Assert.Equal(0.25f, player.DamageOverlay.canvasRenderer.GetAlpha());
@@ -142,7 +135,7 @@ public class CombatTests
     [Fact]
     public void Job5_EnemyShooterFiresEveryIntervalOnlyAtItsTarget()
     {
-        Player player = station();
+        Player player = Game.Station();
         Tripod tripod = Game.Find<Tripod>();
         player.transform.position = new Vector3(0, 1, 64);
         tripod.LookAt(player.transform.position);
@@ -170,7 +163,7 @@ public class CombatTests
     [Fact]
     public void Job6_GroundEnemyChasesAttacksDiesOnceAndIsRemoved()
     {
-        Player player = station();
+        Player player = Game.Station();
         Engine.SetAxis("Vertical", 1);
         Game.Run(1.6f);
         Engine.SetAxis("Vertical", 0);
@@ -200,7 +193,7 @@ public class CombatTests
     [Fact]
     public void Job6_GroundEnemyFreezesWhilePausedAndGoesOnAfter()
     {
-        station();
+        Game.Station();
         Game.Named<GroundEnemiesManager>("GroundEnemiesManager").InstantiateEnemyAtRandomPoint();
         Game.Run(0.5f);
         GroundEnemy enemy = Game.Find<GroundEnemy>();
@@ -219,7 +212,7 @@ public class CombatTests
     [Fact]
     public void Job7_DroneChasesStopsWithinItsSpotDistanceAndDies()
     {
-        Player player = station();
+        Player player = Game.Station();
         Game.Named<EnemiesManager>("DroneManager").InstantiateEnemyAtRandomPoint();
         Game.Run(18);
         Drone drone = Game.Find<Drone>();
@@ -239,7 +232,7 @@ public class CombatTests
     [Fact]
     public void Job8_TripodWakesOnItsFirstHitChasesShootsAndDies()
     {
-        Player player = station();
+        Player player = Game.Station();
         Tripod tripod = Game.Find<Tripod>();
         Game.Run(2);
         Assert.Equal(new Vector3(0, 1, 70), tripod.transform.position);
@@ -269,7 +262,7 @@ public class CombatTests
     [Fact]
     public void Job9_StationWavesSpawnAtTheFarthestPointUpToTheCapAndCountTheKills()
     {
-        Player player = station();
+        Player player = Game.Station();
         var ground = Game.Named<GroundEnemiesManager>("GroundEnemiesManager");
         ground.CreationInterval = 1;
         string printed = Game.Events(() =>
@@ -295,7 +288,7 @@ public class CombatTests
     [Fact]
     public void Job9_WavesUseTheFarthestSpawnPointAndWaitWhileInactiveOrPaused()
     {
-        Player player = station();
+        Player player = Game.Station();
         var drones = Game.Named<EnemiesManager>("DroneManager");
         Assert.Equal(new Vector3(10, 1, 60), drones.getEnemyPosition().position);
         player.transform.position = new Vector3(0, 1, 70);

@@ -5,13 +5,6 @@ using Xunit;
 /// <summary>Jobs 11 to 19: mission flow, doors, buddy, gaze, intro, menu, pause, gamepad, escape pod.</summary>
 public class FlowTests
 {
-    static Player station()
-    {
-        Game.Load("SpaceStation");
-        Game.Run(0.1f);
-        return Game.Find<Player>();
-    }
-
     static void stepInto(Player player, float z)
     {
         player.transform.position = new Vector3(0, 1, z);
@@ -31,7 +24,7 @@ public class FlowTests
     [Fact]
     public void Job11_MissionFlowsFromTheFirstTriggerToTheTripodsDeath()
     {
-        Player player = station();
+        Player player = Game.Station();
         Assert.Equal("NormalSoundtrack", sounds.gameSoundtrack.clip.name);
         Assert.True(sounds.gameSoundtrack.isPlaying);
         var manager = Game.Find<SpaceStationManager>();
@@ -61,7 +54,7 @@ public class FlowTests
     [Fact]
     public void Job11_TriggersAreTakenInArrayOrderAndOnlyPlayerTriggersAskForThePlayer()
     {
-        Player player = station();
+        Player player = Game.Station();
         string printed = Game.Events(() =>
         {
             Game.Hit(GameObject.Find("DronesTrigger").transform);
@@ -77,7 +70,7 @@ public class FlowTests
     [Fact]
     public void Job12_DoorsRiseAndHideThenComeBackDownWithOneSoundPerOpening()
     {
-        station();
+        Game.Station();
         var doors = Game.Find<DoorsManager>();
         Transform door = doors.Doors[0].Door;
         doors.OpenDoor(0);
@@ -100,7 +93,7 @@ public class FlowTests
     [Fact]
     public void Job13_BuddyTalksHidesOnItsButtonFollowsAndWalksToAPoint()
     {
-        Player player = station();
+        Player player = Game.Station();
         Buddy buddy = Game.Find<Buddy>();
         BuddyCanvas canvas = buddy.BuddyCanvas;
         buddy.TalkToPlayer("Over here", "");
@@ -148,7 +141,7 @@ public class FlowTests
     [Fact]
     public void Job14_DefaultButtonFillsOverLoadTimeAndALeftGazeResets()
     {
-        station();
+        Game.Station();
         var next = Game.Named<DefaultButton>("NextButton");
         int clicks = 0;
         next.OnGazeClick.AddListener(() => clicks++);
@@ -165,7 +158,7 @@ public class FlowTests
     [Fact]
     public void Job15_IntroScreenGoesToLoadingOnNextAndBackShowsThePageBefore()
     {
-        station();
+        Game.Station();
         var screen = Game.Find<MainScreen>();
         string welcome = screen.MainText.text;
         Assert.StartsWith("Welcome", welcome);
@@ -201,7 +194,7 @@ public class FlowTests
     [Fact]
     public void Job17_PauseFreezesTheGameInThePauseRoomAndTogglesBack()
     {
-        Player player = station();
+        Player player = Game.Station();
         Engine.PressButton("Fire1");
         Game.Run(0.5f);
         Laser laser = Game.Find<Laser>();
@@ -248,7 +241,7 @@ public class FlowTests
         Game.Run(0.6f);
         Assert.True(prompt.activeSelf);
 
-        station();
+        Game.Station();
         var pause = Game.Find<PauseMenuEnvironment>();
         string printed = Game.Events(() =>
         {
@@ -267,7 +260,7 @@ public class FlowTests
     [Fact]
     public void Job19_EscapePodSeatsThePlayerLaunchesAndReturnsToTheMenu()
     {
-        Player player = station();
+        Player player = Game.Station();
         var pod = Game.Find<EscapePod>();
         Vector3 seat = pod.PlayerPosition.position;
         string printed = Game.Events(() =>

@@ -22,6 +22,14 @@ static class Game
         Engine.StartScene(scene);
     }
 
+    /// <summary>The SpaceStation scene past its first frames; its player.</summary>
+    public static Player Station()
+    {
+        Load("SpaceStation");
+        Run(0.1f);
+        return Find<Player>();
+    }
+
     public static void Run(float seconds)
     {
         for (int i = 0; i < Math.Round(seconds / Frame); i++)

@@ -7,8 +7,6 @@ namespace UnityEngine
         public bool enabled = true;
         public float radius = 0.5f;
 
-        internal bool live => enabled && gameObject.activeInHierarchy;
-
         internal bool Overlaps(Collider other) =>
             Vector3.Distance(transform.position, other.transform.position) < radius + other.radius;
     }
