@@ -52,11 +52,15 @@ public class FlowTests
     }
 
     [Fact]
-    public void Job11_TriggersAreTakenInArrayOrderAndOnlyPlayerTriggersAskForThePlayer()
+    public void Job11_TriggersAreTakenInArrayOrderIgnoreAWalkingEnemyAndOnlyPlayerTriggersAskForThePlayer()
     {
         Player player = Game.Station();
+        Game.Find<SpaceStationManager>().Tripod.Activate();
         string printed = Game.Events(() =>
         {
+            Game.Run(5);
+            Assert.True(Game.Find<SpaceStationManager>().Tripod.transform.position.z < 54);
+            Assert.NotNull(GameObject.Find("DroneAreaTrigger"));
             Game.Hit(GameObject.Find("DronesTrigger").transform);
             Game.Hit(GameObject.Find("PreTripodTrigger").transform);
             Assert.Null(GameObject.Find("DroneAreaTrigger"));

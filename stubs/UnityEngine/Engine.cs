@@ -103,7 +103,8 @@ namespace UnityEngine
             timers.Add((Time.time + wait, owner, () => Resume(owner, routine)));
         }
 
-        /// <summary>Two enabled colliders that start to overlap each get OnTriggerEnter(the other).</summary>
+        /// <summary>Two enabled colliders that start to overlap each get OnTriggerEnter(the other), when at least one
+        /// of them has a Rigidbody or is a CharacterController.</summary>
         static void checkTriggers()
         {
             var colliders = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().Where(c => c.enabled).ToList();
@@ -113,7 +114,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (a.gameObject != b.gameObject && a.Overlaps(b))
+                    if (a.gameObject != b.gameObject && (moves(a) || moves(b)) && a.Overlaps(b))
                         now.Add((a, b));
                 }
             }
@@ -125,6 +126,8 @@ namespace UnityEngine
             touching.Clear();
             touching.UnionWith(now);
         }
+
+        static bool moves(Collider collider) => collider is CharacterController || collider.GetComponent<Rigidbody>() != null;
 
         static void sendTrigger(Collider to, Collider other)
         {
