@@ -194,6 +194,7 @@ public static class Scenes
         pause.PauseRoom = Make("PauseRoom", new Vector3(0, 100, 0), null);
         pause.PauseRoom.SetActive(false);
         pause.PlayerTransformInMenu = Make("PauseSpot", new Vector3(0, 101, 0), null).transform;
+        Panel("ExitPanel", new Vector3(0, 101.6f, 3), pause.Exit).transform.parent = pause.PauseRoom.transform;
         return pause;
     }
 

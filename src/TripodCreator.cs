@@ -7,7 +7,7 @@ using UnityEngine.Events;
 /// Spawns an already-active tripod every TripodCreationInterval seconds at the spawn point farthest
 /// from Target. The interval is never shortened here.
 /// </summary>
-public class TripodCreator : MonoBehaviour {
+public class TripodCreator : MonoBehaviour, IPause {
 
     public UnityEvent KillsEvent;
 
@@ -103,4 +103,18 @@ public class TripodCreator : MonoBehaviour {
         // Calls the event that something must be done when an enemy got killed
         this.KillsEvent.Invoke();
     }
+
+    // ------------------------------------- IPause interface ----------------------------
+
+	public void Pause()
+	{
+		isPaused = true;
+	}
+
+	public void Resume()
+	{
+		isPaused = false;
+	}
+
+    // ------------------------------------------------------------------------
 }

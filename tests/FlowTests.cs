@@ -218,14 +218,25 @@ public class FlowTests
         Assert.NotEqual(flying, laser.transform.position);
         Assert.False(pause.PauseRoom.activeSelf);
         Assert.Equal(standing, player.transform.position);
+    }
 
-        string printed = Game.Events(() =>
-        {
-            pause.Exit();
-            pause.Exit();
-            Game.Run(Game.Frame);
-        });
+    [Fact]
+    public void Job17_PausingTheArenaOnAShotFreezesTheTripodCreatorAndTheRoomsExitLoadsTheMenuOnce()
+    {
+        Game.Load("Arena");
+        Game.Find<TripodCreator>().TripodCreationInterval = 2;
+        Game.Run(1);
+        Engine.PressButton("Fire1");
+        Engine.PressKey(KeyCode.P);
+        Game.Run(3);
+        var pause = Game.Find<PauseMenuEnvironment>();
+        Assert.True(pause.PauseRoom.activeSelf);
+        Assert.Equal(0, Game.Count<Tripod>());
+
+        Game.Named<GazeTrigger>("ExitPanel").OnGazeTrigger.AddListener(pause.Exit);
+        string printed = Game.Events(() => gaze("ExitPanel", 3.1f));
         Assert.Equal(1, printed.Times("PlayerExitFromPauseMenu"));
+        Assert.Equal(1, printed.Times("Scene loaded: MenuScene"));
         Assert.Equal("MenuScene", scene);
     }
 

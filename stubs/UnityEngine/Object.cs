@@ -136,7 +136,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
             {
-                MonoBehaviour.Message(behaviour.GetType(), methodName)?.Invoke(behaviour, null);
+                behaviour.Call(methodName);
             }
         }
 
@@ -192,7 +192,18 @@ namespace UnityEngine
             return messages[(type, name)] = found;
         }
 
-        internal void Call(string method, params object[] args) => Message(GetType(), method)?.Invoke(this, args);
+        /// <summary>Calls a script's method; an exception it throws is written to the error stream and the frame goes on.</summary>
+        internal void Call(string method, params object[] args)
+        {
+            try
+            {
+                Message(GetType(), method)?.Invoke(this, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                System.Console.Error.WriteLine(e.InnerException);
+            }
+        }
 
         public void Invoke(string methodName, float time) =>
             Engine.timers.Add((Time.time + time, this, () => Call(methodName)));
