@@ -114,7 +114,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (a.gameObject != b.gameObject && (moves(a) || moves(b)) && a.Overlaps(b))
+                    if (a.gameObject != b.gameObject && a.Overlaps(b) && (moves(a) || moves(b)))
                         now.Add((a, b));
                 }
             }
