@@ -30,8 +30,8 @@ public class GamepadInputHelper : MonoBehaviour {
 
         bool isKeyInvoked = false;
         
-        // Scans every KeyCode whose name contains a mapped key. For example, JoystickButton0 and
-        // Joystick1Button0 both match "Button0". At most one event fires from this scan per frame,
+        // Scans every KeyCode whose name ends with a mapped key. For example, JoystickButton0 and
+        // Joystick1Button0 both match "Button0", and JoystickButton10 matches none. At most one event fires from this scan per frame,
         // and the first match in enum order wins.
         foreach (KeyCode key in System.Enum.GetValues(typeof(KeyCode)))
         {
@@ -40,7 +40,7 @@ public class GamepadInputHelper : MonoBehaviour {
 
             foreach (string eventKey in eventMapper.Keys)
             {
-                if (key.ToString().Contains(eventKey) && Input.GetKeyDown(key))
+                if (key.ToString().EndsWith(eventKey) && Input.GetKeyDown(key))
                 {
                     UnityEvent unityEvent = null;
                     if (eventMapper.TryGetValue(eventKey, out unityEvent))

@@ -108,6 +108,6 @@ public class GroundEnemy : Enemy , IPause
     {
         isPaused = false;
         animator.speed = 1;
-        audioSource.Play();
+        audioSource.UnPause();
     }
 }

@@ -50,7 +50,7 @@ public class Player : VRPlayer
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.tag == "Laser")
+        if (other.tag == "Laser" && IsDead == false)
         {
             healTimer = Time.time;
             // Each laser adds 0.125, so 8 hits without healing reach 1 and kill. The overlay alpha

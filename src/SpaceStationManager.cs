@@ -155,7 +155,7 @@ public class SpaceStationManager : MonoBehaviour {
 			{ "playTime", Time.realtimeSinceStartup }
 		});
 
-        this.StartNormalSoundtrack();
+        this.StartDangerSoundtrack();
         this.DroneEnemyManager.IsActive = true;
     }
 

@@ -20,9 +20,9 @@ public class VRHover : MoveBehaviour {
             // the body.
             Vector3 movement = head.transform.forward * (direction.front - direction.back) + body.transform.right * (direction.right - direction.left);
 
-            // Normalized so diagonals are not faster. Move takes a displacement, so moveSpeed is
-            // distance per frame here.
-            getCharacterController().Move(movement.normalized * moveSpeed);
+            // Normalized so diagonals are not faster. Move takes a displacement, so it is scaled by
+            // the frame time and moveSpeed is distance per second.
+            getCharacterController().Move(movement.normalized * moveSpeed * Time.deltaTime);
             // Opposite inputs cancel to a zero vector, which stops the sound.
             if (movement.magnitude > 0)
             {
@@ -31,6 +31,9 @@ public class VRHover : MoveBehaviour {
             else {
                 this.stopForwardSfx();
             }
+        }
+        else {
+            this.stopForwardSfx();
         }
     }
 

@@ -40,7 +40,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job2_HoverMovesPerFrameAlongTheHeadAndStopsItsSoundWhenInputsCancel()
+    public void Job2_HoverMovesPerSecondAlongTheHeadAndStopsItsSoundWhenInputsCancel()
     {
         Game.Load("Hover");
         var go = new GameObject("Hoverer");
@@ -51,8 +51,8 @@ public class CombatTests
         hover.head.rotation = Quaternion.Euler(new Vector3(0, 90, 0));
         Engine.SetAxis("Vertical", 1);
         Engine.SetAxis("Horizontal", 1);
-        Game.Run(Game.Frame);
-        // Head forward is +x and the body's right -z: one frame moves moveSpeed along their sum.
+        Game.Run(1);
+        // Head forward is +x and the body's right -z: one second moves moveSpeed along their sum.
         Assert.Equal(2.1213f, go.transform.position.x, 3);
         Assert.Equal(-2.1213f, go.transform.position.z, 3);
         Assert.True(hover.ForwardSfx.isPlaying);

@@ -260,6 +260,8 @@ public class FlowTests
         var pause = Game.Find<PauseMenuEnvironment>();
         string printed = Game.Events(() =>
         {
+            Engine.PressKey(KeyCode.JoystickButton10);
+            Game.Run(0.1f);
             Engine.PressKey(KeyCode.JoystickButton0);
             Engine.PressKey(KeyCode.JoystickButton1);
             Game.Run(0.1f);

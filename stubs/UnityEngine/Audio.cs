@@ -18,9 +18,13 @@ namespace UnityEngine
         /// <summary>Every clip this source has played once over the others, in order.</summary>
         public readonly List<AudioClip> oneShots = new List<AudioClip>();
 
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
+        bool paused;
+
+        public void Play() { isPlaying = true; paused = false; }
+        public void Stop() { isPlaying = false; paused = false; }
+        public void Pause() { paused = paused || isPlaying; isPlaying = false; }
+        /// <summary>Plays on only what Pause stopped.</summary>
+        public void UnPause() { isPlaying = paused; paused = false; }
         public void PlayOneShot(AudioClip oneShot) => oneShots.Add(oneShot);
     }
 

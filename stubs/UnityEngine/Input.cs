@@ -17,7 +17,8 @@ namespace UnityEngine
         JoystickButton0 = 330,
         JoystickButton1 = 331,
         JoystickButton2 = 332,
-        JoystickButton3 = 333
+        JoystickButton3 = 333,
+        JoystickButton10 = 340
     }
 
     public static class Input
