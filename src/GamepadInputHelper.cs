@@ -31,8 +31,8 @@ public class GamepadInputHelper : MonoBehaviour {
         bool isKeyInvoked = false;
         
         // Scans every KeyCode whose name ends with a mapped key. For example, JoystickButton0 and
-        // Joystick1Button0 both match "Button0", and JoystickButton10 matches none. At most one event fires from this scan per frame,
-        // and the first match in enum order wins.
+        // Joystick1Button0 both match "Button0", and JoystickButton10 matches none. At most one
+        // event fires from this scan per frame, and the first match in enum order wins.
         foreach (KeyCode key in System.Enum.GetValues(typeof(KeyCode)))
         {
             if (isKeyInvoked)
