@@ -131,10 +131,10 @@ public class Buddy : MonoBehaviour {
     void lookAt(Vector3 position) {
         // Keeping its own height means only yaw changes, so the robot never tilts toward the
         // player's head.
-        Vector3 targetPostition = new Vector3(position.x,
+        Vector3 targetPosition = new Vector3(position.x,
                                             this.transform.position.y,
                                             position.z);
-        this.transform.LookAt(targetPostition);
+        this.transform.LookAt(targetPosition);
     }
 
     /// <summary>

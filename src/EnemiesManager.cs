@@ -45,10 +45,10 @@ public class EnemiesManager : MonoBehaviour
         });
 
         // The spawn point farthest from the player is used.
-        Transform spawmPosition = getEnemyPosition();
+        Transform spawnPosition = getEnemyPosition();
 
         //Create the new enemy
-        GameObject newEnemy = Instantiate(EnemyPrefab, spawmPosition.position, spawmPosition.rotation);
+        GameObject newEnemy = Instantiate(EnemyPrefab, spawnPosition.position, spawnPosition.rotation);
         Enemy newEnemyScript = newEnemy.GetComponent<Enemy>();
         newEnemyScript.Target = Player;
         addEnemyToList(newEnemyScript);
@@ -61,20 +61,19 @@ public class EnemiesManager : MonoBehaviour
     //Returns the farest spawn position from the player
     public Transform getEnemyPosition() {
         //Find the farthest spawn transform
-        int closestIndex = 0;
-        float closestDistance = 0.0f;
+        int farthestIndex = 0;
+        float farthestDistance = 0.0f;
 
-        // closestIndex and closestDistance track the farthest point so far. Strict > keeps the
-        // first of equally far points. An empty SpawnPositions throws on index 0.
+        // Strict > keeps the first of equally far points. An empty SpawnPositions throws on index 0.
         for (int i = 0; i < SpawnPositions.Length; i++) {
             float distanceToPlayer = Vector3.Distance(Player.position, SpawnPositions[i].position);
-            if (distanceToPlayer > closestDistance) {
-                closestDistance = distanceToPlayer;
-                closestIndex = i;
+            if (distanceToPlayer > farthestDistance) {
+                farthestDistance = distanceToPlayer;
+                farthestIndex = i;
             }
         }
 
-        return SpawnPositions[closestIndex];
+        return SpawnPositions[farthestIndex];
     }
 
     public void Activate() {

@@ -59,9 +59,9 @@ public abstract class Enemy : MonoBehaviour {
 
     public void LookAt(Vector3 position) {
         // Only yaw changes, since the enemy's own height is kept.
-        Vector3 targetPostition = new Vector3(position.x,
+        Vector3 targetPosition = new Vector3(position.x,
                                         this.transform.position.y,
                                         position.z);
-        this.transform.LookAt(targetPostition);
+        this.transform.LookAt(targetPosition);
     }
 }

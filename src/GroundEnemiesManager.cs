@@ -12,7 +12,7 @@ public class GroundEnemiesManager : EnemiesManager
     /// Counts enemies spawned so far. Kills never lower it, so at most MaxEnemiesCreated enemies
     /// ever appear.
     /// </summary>
-    private int maxEnemiesCreated;
+    private int numOfEnemiesCreated;
 
     public UnityEngine.Events.UnityEvent KillsEvent;
 
@@ -30,9 +30,9 @@ public class GroundEnemiesManager : EnemiesManager
 
     public override void InstantiateEnemyAtRandomPoint()
     {
-        if (maxEnemiesCreated < MaxEnemiesCreated)
+        if (numOfEnemiesCreated < MaxEnemiesCreated)
         {
-            ++maxEnemiesCreated;
+            ++numOfEnemiesCreated;
             Analytics.CustomEvent("CreatedNewEnemy", new Dictionary<string, object>{});
 
             Transform enemyPoint = getEnemyPosition();

@@ -69,10 +69,10 @@ public class RandomEnemiesManager : MonoBehaviour, IPause {
 
         // Gets random gameobjects
         var currentPoint = this.getEnemyPosition();
-        var newEnemy = this.getRandomEnemyPrefab();
+        var enemyPrefab = this.getRandomEnemyPrefab();
 
         // Creates a new enemy on a random spot
-        var enemy = GameObject.Instantiate(newEnemy, currentPoint.position, currentPoint.rotation);
+        var enemy = GameObject.Instantiate(enemyPrefab, currentPoint.position, currentPoint.rotation);
 
         // Gets the enemy created and sets the target
         var enemyCreated = enemy.GetComponent<Enemy>();
@@ -129,14 +129,14 @@ public class RandomEnemiesManager : MonoBehaviour, IPause {
         if (IsActive)
         {
             // Gets the new value of decrease
-            var newDescrease = Random.Range(MinCreationIntervalDecrement, MaxCreationIntervalDecrement);
+            var newDecrease = Random.Range(MinCreationIntervalDecrement, MaxCreationIntervalDecrement);
 
             // If the decrease does not excess creation interval, decrease the interval
-            if ((currentCreationInterval - newDescrease) > MinEnemyCreationInterval)
+            if ((currentCreationInterval - newDecrease) > MinEnemyCreationInterval)
             {
                 // Applied only if the result stays above MinEnemyCreationInterval. For example,
                 // 2.3 minus 0.4 gives 1.9, so the step is skipped and the interval stays at 2.3.
-                this.currentCreationInterval -= newDescrease;
+                this.currentCreationInterval -= newDecrease;
             }
         }
 

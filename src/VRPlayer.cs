@@ -51,15 +51,15 @@ public class VRPlayer : MonoBehaviour {
     {
         // Gets player movement info
         float vertical = Input.GetAxis("Vertical");        // Gets W,S and Up-Down Arrows
-        float rotational = Input.GetAxis("Horizontal");    // Gets D,A and Left-Right Arrows
+        float horizontal = Input.GetAxis("Horizontal");    // Gets D,A and Left-Right Arrows
 
         // Calculates direction
         f_front = vertical > 0 ? 1 : 0;
         // Each axis becomes 0 or 1, so how far the stick is pushed is ignored, and opposite
         // directions cancel.
         f_back = vertical < 0 ? 1 : 0;
-        f_right = rotational > 0 ? 1 : 0;
-        f_left = rotational < 0 ? 1 : 0;
+        f_right = horizontal > 0 ? 1 : 0;
+        f_left = horizontal < 0 ? 1 : 0;
     }
 
     /// <summary>
