@@ -138,14 +138,13 @@ public class SpaceStationManager : MonoBehaviour {
 
     public void StartNormalSoundtrack()
     {
-        // Track 0 is the normal soundtrack and track 1 the danger one, by their order in
-        // GameSoundtracks.
-        this.SoundManager.PlayGameSoundtrack(0);
+        // AudioClips names the tracks by their order in GameSoundtracks.
+        this.SoundManager.PlayGameSoundtrack((int)AudioClips.Normal);
     }
 
     public void StartDangerSoundtrack()
     {
-        this.SoundManager.PlayGameSoundtrack(1);
+        this.SoundManager.PlayGameSoundtrack((int)AudioClips.Danger);
     }
 
     public void ActivateDrones()
@@ -224,7 +223,7 @@ public class SpaceStationManager : MonoBehaviour {
     {
         // Opens door 1 and goes back to the normal soundtrack once the tripod dies.
         this.DoorsManager.OpenDoor(1);
-        this.SoundManager.PlayGameSoundtrack(0);
+        this.SoundManager.PlayGameSoundtrack((int)AudioClips.Normal);
     }
 
     public void TripodActivted()
