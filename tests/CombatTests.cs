@@ -3,13 +3,13 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 1 to 10: walk, hover, shoot, be hit, enemy fire, ground enemy, drone, tripod, waves.</summary>
+/// <summary>Walk, hover, shoot, be hit, enemy fire, ground enemy, drone, tripod, waves.</summary>
 public class CombatTests
 {
     static Vector3 flat(Vector3 v) => new Vector3(v.x, 0, v.z);
 
     [Fact]
-    public void Job1_WalkMovesAlongTheBodysFacingAndPlaysFootsteps()
+    public void WalkMovesAlongTheBodysFacingAndPlaysFootsteps()
     {
         Player player = Game.Station();
         player.head.rotation = Quaternion.Euler(new Vector3(30, 90, 0));
@@ -40,7 +40,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job2_HoverMovesPerSecondAlongTheHeadAndStopsItsSoundWhenInputsCancel()
+    public void HoverMovesPerSecondAlongTheHeadAndStopsItsSoundWhenInputsCancel()
     {
         Game.Load("Hover");
         var go = new GameObject("Hoverer");
@@ -64,7 +64,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job3_GunFiresOneLaserThatFliesUntilTheFirstColliderOnItsWay()
+    public void GunFiresOneLaserThatFliesUntilTheFirstColliderOnItsWay()
     {
         Game.Station();
         Game.Run(1);
@@ -81,7 +81,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job3_GunWaitsShootingIntervalAndHoldsFireWhilePausedOrInactive()
+    public void GunWaitsShootingIntervalAndHoldsFireWhilePausedOrInactive()
     {
         Game.Station();
         Game.Run(1);
@@ -107,7 +107,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job4_LasersHurtHealingWaitsThreeSecondsAndTheEighthKills()
+    public void LasersHurtHealingWaitsThreeSecondsAndTheEighthKills()
     {
         Player player = Game.Station();
         Game.Hit(player, 2);
@@ -133,7 +133,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job5_EnemyShooterFiresEveryIntervalOnlyAtItsTarget()
+    public void EnemyShooterFiresEveryIntervalOnlyAtItsTarget()
     {
         Player player = Game.Station();
         Tripod tripod = Game.Find<Tripod>();
@@ -161,7 +161,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job6_GroundEnemyChasesAttacksDiesOnceAndIsRemoved()
+    public void GroundEnemyChasesAttacksDiesOnceAndIsRemoved()
     {
         Player player = Game.Station();
         Engine.SetAxis("Vertical", 1);
@@ -191,7 +191,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job6_GroundEnemyFreezesWhilePausedAndGoesOnAfter()
+    public void GroundEnemyFreezesWhilePausedAndGoesOnAfter()
     {
         Game.Station();
         Game.Named<GroundEnemiesManager>("GroundEnemiesManager").InstantiateEnemyAtRandomPoint();
@@ -210,7 +210,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job7_DroneChasesStopsWithinItsSpotDistanceAndDies()
+    public void DroneChasesStopsWithinItsSpotDistanceAndDies()
     {
         Player player = Game.Station();
         Game.Named<EnemiesManager>("DroneManager").InstantiateEnemyAtRandomPoint();
@@ -230,7 +230,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job8_TripodWakesOnItsFirstHitChasesShootsAndDies()
+    public void TripodWakesOnItsFirstHitChasesShootsAndDies()
     {
         Player player = Game.Station();
         Tripod tripod = Game.Find<Tripod>();
@@ -260,7 +260,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job9_StationWavesSpawnAtTheFarthestPointUpToTheCapAndCountTheKills()
+    public void StationWavesSpawnAtTheFarthestPointUpToTheCapAndCountTheKills()
     {
         Player player = Game.Station();
         var ground = Game.Named<GroundEnemiesManager>("GroundEnemiesManager");
@@ -286,7 +286,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job9_WavesUseTheFarthestSpawnPointAndWaitWhileInactiveOrPaused()
+    public void WavesUseTheFarthestSpawnPointAndWaitWhileInactiveOrPaused()
     {
         Player player = Game.Station();
         var drones = Game.Named<EnemiesManager>("DroneManager");
@@ -314,7 +314,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job10_ArenaSpawnsAtOnceThenEachIntervalAndScoresEveryKill()
+    public void ArenaSpawnsAtOnceThenEachIntervalAndScoresEveryKill()
     {
         RandomEnemiesManager waves = arena(2);
         Game.Find<TripodCreator>().TripodCreationInterval = 3;
@@ -335,7 +335,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job10_ArenaHoldsBackTheLastTypeEarlyAndNeverShrinksToTheMinimum()
+    public void ArenaHoldsBackTheLastTypeEarlyAndNeverShrinksToTheMinimum()
     {
         RandomEnemiesManager waves = arena(30);
         waves.MinEnemyCreationInterval = 29;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 11 to 19: mission flow, doors, buddy, gaze, intro, menu, pause, gamepad, escape pod.</summary>
+/// <summary>Mission flow, doors, buddy, gaze, intro, menu, pause, gamepad, escape pod.</summary>
 public class FlowTests
 {
     static void stepInto(Player player, float z)
@@ -22,7 +22,7 @@ public class FlowTests
     static string scene => SceneManager.GetActiveScene().name;
 
     [Fact]
-    public void Job11_MissionFlowsFromTheFirstTriggerToTheTripodsDeath()
+    public void MissionFlowsFromTheFirstTriggerToTheTripodsDeath()
     {
         Player player = Game.Station();
         Assert.Equal("NormalSoundtrack", sounds.gameSoundtrack.clip.name);
@@ -52,7 +52,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void Job11_TriggersAreTakenInArrayOrderIgnoreAWalkingEnemyAndOnlyPlayerTriggersAskForThePlayer()
+    public void TriggersAreTakenInArrayOrderIgnoreAWalkingEnemyAndOnlyPlayerTriggersAskForThePlayer()
     {
         Player player = Game.Station();
         Game.Find<SpaceStationManager>().Tripod.Activate();
@@ -72,7 +72,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void Job12_DoorsRiseAndHideThenComeBackDownWithOneSoundPerOpening()
+    public void DoorsRiseAndHideThenComeBackDownWithOneSoundPerOpening()
     {
         Game.Station();
         var doors = Game.Find<DoorsManager>();
@@ -95,7 +95,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void Job13_BuddyTalksHidesOnItsButtonFollowsAndWalksToAPoint()
+    public void BuddyTalksHidesOnItsButtonFollowsAndWalksToAPoint()
     {
         Player player = Game.Station();
         Buddy buddy = Game.Find<Buddy>();
@@ -122,7 +122,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void Job14_GazeTriggerFiresOnceAfterTriggerTimeAndSwitchesTextColours()
+    public void GazeTriggerFiresOnceAfterTriggerTimeAndSwitchesTextColours()
     {
         Game.Load("MenuScene");
         Game.Run(0.1f);
@@ -143,7 +143,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void Job14_DefaultButtonFillsOverLoadTimeAndALeftGazeResets()
+    public void DefaultButtonFillsOverLoadTimeAndALeftGazeResets()
     {
         Game.Station();
         var next = Game.Named<DefaultButton>("NextButton");
@@ -160,7 +160,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void Job15_IntroScreenGoesToLoadingOnNextAndBackShowsThePageBefore()
+    public void IntroScreenGoesToLoadingOnNextAndBackShowsThePageBefore()
     {
         Game.Station();
         var screen = Game.Find<MainScreen>();
@@ -177,7 +177,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void Job16_MenuLoadsTheFirstChoiceOnlyBehindTheLoadingPanel()
+    public void MenuLoadsTheFirstChoiceOnlyBehindTheLoadingPanel()
     {
         Game.Load("MenuScene");
         Game.Run(0.1f);
@@ -196,7 +196,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void Job17_PauseFreezesTheGameInThePauseRoomAndTogglesBack()
+    public void PauseFreezesTheGameInThePauseRoomAndTogglesBack()
     {
         Player player = Game.Station();
         Engine.PressButton("Fire1");
@@ -221,7 +221,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void Job17_PausingTheArenaOnAShotFreezesTheTripodCreatorAndTheRoomsExitLoadsTheMenuOnce()
+    public void PausingTheArenaOnAShotFreezesTheTripodCreatorAndTheRoomsExitLoadsTheMenuOnce()
     {
         Game.Load("Arena");
         Game.Find<TripodCreator>().TripodCreationInterval = 2;
@@ -241,7 +241,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void Job18_GamepadButtonsRaiseTheirEventsAndThePromptFollowsTheGamepads()
+    public void GamepadButtonsRaiseTheirEventsAndThePromptFollowsTheGamepads()
     {
         Game.Load("MenuScene");
         Game.Run(0.1f);
@@ -275,7 +275,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void Job19_EscapePodSeatsThePlayerLaunchesAndReturnsToTheMenu()
+    public void EscapePodSeatsThePlayerLaunchesAndReturnsToTheMenu()
     {
         Player player = Game.Station();
         var pod = Game.Find<EscapePod>();

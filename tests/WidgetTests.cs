@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 20 and 21, which no scene holds: HUD and debug widgets, scenery motion.</summary>
+/// <summary>HUD and debug widgets and scenery motion, which no scene holds.</summary>
 public class WidgetTests
 {
     static T Add<T>(string name, Vector3 position = default) where T : Component
@@ -13,7 +13,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void Job20_LoadersLoopAndFillOverLoadTimeTheSpinnerTurnsAndTheFadeFollowsFadingTime()
+    public void LoadersLoopAndFillOverLoadTimeTheSpinnerTurnsAndTheFadeFollowsFadingTime()
     {
         Game.Load("Widgets");
         var looping = Add<HorizontalLoader>("Loader");
@@ -48,7 +48,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void Job20_OverlayFitsTheCameraFrustumAndDebugTextsSetAndAppend()
+    public void OverlayFitsTheCameraFrustumAndDebugTextsSetAndAppend()
     {
         Game.Load("Widgets");
         var head = Add<Camera>("Head");
@@ -75,7 +75,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void Job21_SceneryOrbitsFacesThePlayerAndTheShipKeepsItsBands()
+    public void SceneryOrbitsFacesThePlayerAndTheShipKeepsItsBands()
     {
         Game.Load("Scenery");
         var player = new GameObject("Player").transform;
