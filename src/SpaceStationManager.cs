@@ -223,7 +223,7 @@ public class SpaceStationManager : MonoBehaviour {
     {
         // Opens door 1 and goes back to the normal soundtrack once the tripod dies.
         this.DoorsManager.OpenDoor(1);
-        this.SoundManager.PlayGameSoundtrack((int)AudioClips.Normal);
+        this.StartNormalSoundtrack();
     }
 
     public void TripodActivted()
